@@ -47,6 +47,21 @@ namespace ATUTariffCostControl.Tests
 		}
 
 		[Fact]
+		public void DeleteWhileEditingACellIsLeftToItsTextBox()
+		{
+			control.RowDeleteConfirmation = false;
+			form.Show();
+			DataGrid grid = Private<DataGrid>("costGrid");
+			grid.Focus();
+			grid.CurrentCell = new DataGridCell(0, 1);
+			Application.DoEvents();
+			Assert.False(grid.Focused); // the cell's text box has the focus
+
+			Assert.False(control.PressKey(Keys.Delete));
+			Assert.Null(table.GetChanges());
+		}
+
+		[Fact]
 		public void DeleteWithNoLiveRowIsLeftToTheBaseHandling()
 		{
 			control.RowDeleteConfirmation = false;
@@ -84,8 +99,6 @@ namespace ATUTariffCostControl.Tests
 			List<object> proposed = new List<object>();
 			DataColumnChangeEventHandler record = delegate(object sender, DataColumnChangeEventArgs e) { proposed.Add(e.ProposedValue); };
 			DataRow row = table.Rows.Add(null, "Energy", "Shoulder rate", 0.0);
-			// Controls of earlier tests share the table and may still be armed: a first change disarms them.
-			row["CostValue"] = 0.0;
 			table.ColumnChanging += record;
 			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 			try

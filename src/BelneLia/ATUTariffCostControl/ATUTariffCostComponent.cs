@@ -59,6 +59,7 @@ namespace BelneLia.ATUTariffCostControl
 				{
 					components.Dispose();
 				}
+                RemoveTableHandlers();
 			}											
 			base.Dispose(disposing);
         }
@@ -104,9 +105,12 @@ namespace BelneLia.ATUTariffCostControl
 				 // Deleted rows still count in Rows.Count, so they are subtracted to know whether
 				 // a live row remains to delete.
 				 DataRow[] deletedRow = atudmDataManager.Tariff_Data.tblCostComponent.Select(null, null, DataViewRowState.Deleted);
-				 // With no live rows left, Delete falls through to the base handling instead of
-				 // prompting.
-				 if (Keys.Delete == keyData && (atudmDataManager.Tariff_Data.tblCostComponent.Rows.Count - deletedRow.Length)  > 0  )
+				 // With no live rows left, or while a cell's text box is shown with the focus, Delete
+				 // falls through to the base handling instead of prompting.
+				 bool editingCell = false;
+				 foreach (Control cellEditor in this.costGrid.Controls)
+					 editingCell |= cellEditor.Visible && cellEditor.Focused;
+				 if (Keys.Delete == keyData && !editingCell && (atudmDataManager.Tariff_Data.tblCostComponent.Rows.Count - deletedRow.Length)  > 0  )
 				 {
 					 CurrencyManager cm = this.costGrid.BindingContext[ this.costGrid.DataSource, costGrid.DataMember] as CurrencyManager; 
 					 DataRowView drv = cm.Current as DataRowView;					 
@@ -309,8 +313,9 @@ namespace BelneLia.ATUTariffCostControl
                 // MappingName for the column styles to apply.
                 this.costGrid.SetDataBinding(this.atudmDataManager.Tariff_Data, m_sTableName);
 
-				// Handlers are added on every load and never removed, so repeated PopulateGrid
-				// calls attach them again.
+				// The shared table outlives this control: handlers of an earlier load are removed
+				// first, and all of them again when the control is disposed.
+				RemoveTableHandlers();
 				this.atudmDataManager.Tariff_Data.tblCostComponent.RowChanged += new System.Data.DataRowChangeEventHandler(this.OnEditData);
                 this.atudmDataManager.Tariff_Data.tblCostComponent.TableNewRow += new DataTableNewRowEventHandler(tblCostComponent_TableNewRow);
 
@@ -332,6 +337,13 @@ namespace BelneLia.ATUTariffCostControl
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
 			}
+        }
+
+        private void RemoveTableHandlers()
+        {
+            this.atudmDataManager.Tariff_Data.tblCostComponent.RowChanged -= new System.Data.DataRowChangeEventHandler(this.OnEditData);
+            this.atudmDataManager.Tariff_Data.tblCostComponent.TableNewRow -= new DataTableNewRowEventHandler(tblCostComponent_TableNewRow);
+            atudmDataManager.Tariff_Data.tblCostComponent.ColumnChanging -= new DataColumnChangeEventHandler(tblCostComponent_ColumnChanging);
         }
 
         void tblCostComponent_ColumnChanging(object sender, DataColumnChangeEventArgs e)
@@ -460,6 +472,7 @@ namespace BelneLia.ATUTariffCostControl
             RegistryKey inprocServer32 = k.CreateSubKey("MiscStatus");
             // The MiscStatus default value is an OLEMISC bit mask that containers read.
             inprocServer32.SetValue("", "131457");
+            inprocServer32.Close();
             RegistryKey codeBase = k.OpenSubKey("InprocServer32", true);
             // CodeBase lets COM locate the assembly when it is not in the GAC.
             codeBase.SetValue("CodeBase", Assembly.GetExecutingAssembly().CodeBase);
@@ -469,7 +482,7 @@ namespace BelneLia.ATUTariffCostControl
 
             System.Version vers = Assembly.GetExecutingAssembly().GetName().Version;
             string sVer = string.Format("{0}.{1}", vers.Major, vers.Minor);
-            if (sVer == "0.0.0.0")
+            if (sVer == "0.0")
             {
                 sVer = "27.0.0.1";
             }
@@ -598,6 +611,7 @@ namespace BelneLia.ATUTariffCostControl
                 }
 
                 regkey.SetValue(valueName, value);
+                regkey.Close();
             }
             catch (Exception ex)
             {
