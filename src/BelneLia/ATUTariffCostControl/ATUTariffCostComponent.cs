@@ -40,7 +40,7 @@ namespace BelneLia.ATUTariffCostControl
 				m_RowDeleteConfirmation = value;
 			}
 		}
-        private bool _isChangd = false;
+        private bool _isChanged = false;
 
 		public ATUTariffCostComponent()
 		{
@@ -98,7 +98,7 @@ namespace BelneLia.ATUTariffCostControl
         {
             // Any command key, not only Delete, sets this flag, which arms the next CostValue
             // conversion in tblCostComponent_ColumnChanging.
-            _isChangd = true;
+            _isChanged = true;
             DialogResult retDel = DialogResult.Yes;
             try
             {
@@ -349,9 +349,9 @@ namespace BelneLia.ATUTariffCostControl
         void tblCostComponent_ColumnChanging(object sender, DataColumnChangeEventArgs e)
         {
             // Runs only once per armed keypress; the flag is cleared before any conversion.
-            if (!_isChangd)
+            if (!_isChanged)
                 return;
-            _isChangd = false;
+            _isChanged = false;
             CultureInfo cUIs = CultureInfo.CurrentCulture;
             CultureInfo cl = System.Windows.Forms.InputLanguage.CurrentInputLanguage.Culture;
             NumberStyles st = NumberStyles.Number;
