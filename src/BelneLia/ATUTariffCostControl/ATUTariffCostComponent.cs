@@ -469,14 +469,14 @@ namespace BelneLia.ATUTariffCostControl
             RegistryKey ctrl = k.CreateSubKey("Control");
             ctrl.Close();
             // Next create the MiscStatus entry and the CodeBase entry - needed if not a GAC'd assembly
-            RegistryKey inprocServer32 = k.CreateSubKey("MiscStatus");
+            RegistryKey miscStatus = k.CreateSubKey("MiscStatus");
             // The MiscStatus default value is an OLEMISC bit mask that containers read.
-            inprocServer32.SetValue("", "131457");
-            inprocServer32.Close();
-            RegistryKey codeBase = k.OpenSubKey("InprocServer32", true);
+            miscStatus.SetValue("", "131457");
+            miscStatus.Close();
+            RegistryKey inprocServer32 = k.OpenSubKey("InprocServer32", true);
             // CodeBase lets COM locate the assembly when it is not in the GAC.
-            codeBase.SetValue("CodeBase", Assembly.GetExecutingAssembly().CodeBase);
-            codeBase.Close();
+            inprocServer32.SetValue("CodeBase", Assembly.GetExecutingAssembly().CodeBase);
+            inprocServer32.Close();
             // Create the Version key
             RegistryKey ver = k.CreateSubKey("Version");
 
