@@ -352,22 +352,20 @@ namespace BelneLia.ATUTariffCostControl
             if (!_isChanged)
                 return;
             _isChanged = false;
-            CultureInfo cUIs = CultureInfo.CurrentCulture;
-            CultureInfo cl = System.Windows.Forms.InputLanguage.CurrentInputLanguage.Culture;
-            NumberStyles st = NumberStyles.Number;
+            CultureInfo currentCulture = CultureInfo.CurrentCulture;
+            CultureInfo keyboardCulture = System.Windows.Forms.InputLanguage.CurrentInputLanguage.Culture;
             // Conversion only happens when the keyboard's culture differs from the current
             // culture. For example, with a German keyboard under an English culture, "1,5" is
             // parsed with the keyboard culture as 1.5.
-            if (!cUIs.Name.Equals(cl.Name))
+            if (!currentCulture.Name.Equals(keyboardCulture.Name))
             {
                 if (e.Column.ColumnName.Equals("CostValue"))
                 {
-                    Double dub;
-                    Object proVal = e.ProposedValue;
+                    Double costValue;
                     // If parsing fails, the proposed value is left unchanged for the column to
                     // accept or reject.
-                    if (Double.TryParse(proVal.ToString(), st, cl, out dub))
-                        e.ProposedValue = dub.ToString();
+                    if (Double.TryParse(e.ProposedValue.ToString(), NumberStyles.Number, keyboardCulture, out costValue))
+                        e.ProposedValue = costValue.ToString();
                 }
             } 
             
