@@ -81,7 +81,7 @@ namespace BelneLia.ATUTariffCostControl
 			catch(Exception excep)
 			{
                                 btnOK.Enabled = true;				
-				MessageBox.Show(excep.Message,Convert.ToString("Tariff Cost Component"),MessageBoxButtons.OK,MessageBoxIcon.Exclamation ,MessageBoxDefaultButton.Button2);
+				MessageBox.Show(excep.Message,"Tariff Cost Component",MessageBoxButtons.OK,MessageBoxIcon.Exclamation ,MessageBoxDefaultButton.Button2);
 				
 				return;
 			
@@ -119,14 +119,13 @@ namespace BelneLia.ATUTariffCostControl
 					 // When confirmation is off, retDel stays Yes and the row is deleted without
 					 // asking.
 					 if(m_RowDeleteConfirmation){
-                        retDel = MessageBox.Show(delMsg, Convert.ToString("Delete cost component?"),
+                        retDel = MessageBox.Show(delMsg, "Delete cost component?",
 												 MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button2);
 					 }
 
 					 if(retDel == DialogResult.Yes)
 					 {
-						 DataRow dr = drv.Row;
-						 dr.Delete();
+						 drv.Row.Delete();
 						 this.btnOK.Enabled = true;
                          this.costGrid.Focus();
 					 }
