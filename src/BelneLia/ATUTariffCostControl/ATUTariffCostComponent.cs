@@ -382,7 +382,7 @@ namespace BelneLia.ATUTariffCostControl
         } 
 		#endregion
         #region Events for Button Clicks
-        #region ICostComponentEvent Members
+        #region ICostControl Members
         public virtual void AddEventSink(ButtonClick eventSink)
         {
             eventSrc.OnClickButton += eventSink;
